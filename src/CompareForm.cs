@@ -399,8 +399,8 @@ namespace SpeedBackup
 			}
 			this.checkedListBox1.Dispose();
 			this.checkedListBox2.Dispose();
-			this.Dispose();
 			this.Close(); //끝났으면 자기 자신은 닫음
+			this.Dispose();
 		}
         private void checkedListBox1_SelectedIndexChanged(object sender, System.EventArgs e)
         {
