@@ -102,6 +102,7 @@ namespace SpeedBackup
 			this.SyncButton.Size = new System.Drawing.Size(75, 23);
 			this.SyncButton.TabIndex = 4;
 			this.SyncButton.Text = "동기화";
+			this.SyncButton.Click += new System.EventHandler(this.SyncButton_Click);
 			// 
 			// LogList
 			// 
@@ -138,6 +139,36 @@ namespace SpeedBackup
 		static void Main() 
 		{
 			Application.Run(new Form1());
+		}
+
+		private void SyncButton_Click(object sender, System.EventArgs e)
+		{
+			OriPath = this.OriPathText.Text;
+			TarPath = this.TarPathText.Text;
+			if(!Directory.Exists(OriPath) || !Directory.Exists(TarPath))
+			{
+				MessageBox.Show("폴더가 존재하지 않습니다.","",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				return;
+			}
+			//이름이 같고 크기나 최근 수정시간이 다른 파일만 1번부터 담음
+			FileInfo[] files = new DirectoryInfo(OriPath).GetFiles();
+			fCompareOri = new FileInfo[files.Length+1];
+			fCompareTar = new FileInfo[files.Length+1];
+			dCompareCount = 1;
+			foreach(FileInfo ori in files)
+			{
+				FileInfo tar = new FileInfo(Path.Combine(TarPath, ori.Name));
+				if(tar.Exists && (tar.Length != ori.Length || tar.LastWriteTime != ori.LastWriteTime))
+				{
+					fCompareOri[dCompareCount] = ori;
+					fCompareTar[dCompareCount] = tar;
+					dCompareCount++;
+				}
+			}
+			if(dCompareCount > 1)
+				new CompareForm(this).ShowDialog();
+			else
+				this.LogList.Text += "크기나 수정시간이 다른 파일이 없습니다.\r\n";
 		}
 	}
 }
