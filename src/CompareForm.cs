@@ -406,19 +406,19 @@ namespace SpeedBackup
         {
 			// Shifts the row index to the array offset used when the lists were filled.
 			int i = this.checkedListBox1.SelectedIndex+1;
-			this.FileNameOri.Text = form1.fCompareOri[i].Name.ToString();
+			this.FileNameOri.Text = form1.fCompareOri[i].Name;
 			this.FileSizeOri.Text = form1.fCompareOri[i].Length.ToString();
 			this.FileAccOri.Text = form1.fCompareOri[i].LastWriteTime.ToString();
-			this.FileLocOri.Text = form1.fCompareOri[i].FullName.ToString();
+			this.FileLocOri.Text = form1.fCompareOri[i].FullName;
 		}
 
 		private void checkedListBox2_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			int i = this.checkedListBox2.SelectedIndex+1;
-			this.FileNameTar.Text = form1.fCompareTar[i].Name.ToString();
+			this.FileNameTar.Text = form1.fCompareTar[i].Name;
 			this.FileSizeTar.Text = form1.fCompareTar[i].Length.ToString();
 			this.FileAccTar.Text = form1.fCompareTar[i].LastWriteTime.ToString();
-			this.FileLocTar.Text = form1.fCompareTar[i].FullName.ToString();
+			this.FileLocTar.Text = form1.fCompareTar[i].FullName;
 		}
 
 		private void checkedListBox1_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
