@@ -18,22 +18,29 @@ namespace SpeedBackup.Tests
 			return dir;
 		}
 
-		// 다음에 뜨는 메시지 상자에 answer 로 답함
-		static void Answer(DialogResult answer)
+		// match 에 맞는 창이 뜨면 한 번 act 를 실행하는 타이머를 켬
+		static Timer WhenOpen(Predicate<Form> match, Action<Form> act)
 		{
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
 				foreach(Form f in Application.OpenForms)
-					if(!(f is Form1) && !(f is CompareForm))
+					if(match(f))
 					{
 						timer.Stop();
-						f.DialogResult = answer;
+						act(f);
 						break;
 					}
 			};
 			timer.Start();
+			return timer;
+		}
+
+		// 다음에 뜨는 메시지 상자에 answer 로 답함
+		static void Answer(DialogResult answer)
+		{
+			WhenOpen(f => !(f is Form1) && !(f is CompareForm), f => f.DialogResult = answer);
 		}
 
 		// 두 폴더를 넣고 "동기화"를 눌러 뜬 CompareForm 에서 act 를 실행함; 창이 뜨지 않았으면 null
@@ -42,22 +49,13 @@ namespace SpeedBackup.Tests
 			CompareForm opened = null;
 			form1.Controls["OriPathText"].Text = ori;
 			form1.Controls["TarPathText"].Text = tar;
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
+			Timer timer = WhenOpen(f => f is CompareForm, delegate(Form f)
 			{
-				foreach(Form f in Application.OpenForms)
-					if(f is CompareForm)
-					{
-						timer.Stop();
-						opened = (CompareForm)f;
-						act(opened);
-						if(!opened.IsDisposed)
-							opened.Close();
-						break;
-					}
-			};
-			timer.Start();
+				opened = (CompareForm)f;
+				act(opened);
+				if(!opened.IsDisposed)
+					opened.Close();
+			});
 			form1.Show();
 			try
 			{
